@@ -1,0 +1,9 @@
+using System;
+
+
+[Serializable]
+public class Game  {
+
+	public static Game current;
+
+}
