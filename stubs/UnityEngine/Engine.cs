@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static bool PrefabMode;
-		public static bool QuitRequested;
+		public static bool QuitRequested, CatchErrors;
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static readonly List<KeyValuePair<string, float>> Sounds = new List<KeyValuePair<string, float>>();
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 			if (!go.prefab) objects.Add(go);
 		}
 
-		internal static IEnumerable<GameObject> Objects() { return objects.Where(o => o).ToArray(); }
+		public static IEnumerable<GameObject> Objects() { return objects.Where(o => o).ToArray(); }
 		internal static IEnumerable<T> All<T>() where T : Component
 		{
 			return components.OfType<T>().Where(c => c && c.gameObject.activeInHierarchy).ToArray();
@@ -226,7 +226,13 @@ namespace UnityEngine
 			if (m == null) return false;
 			object result;
 			try { result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e)
+			{
+				if (!CatchErrors) ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Console.WriteLine("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + m.DeclaringType.Name + "." + name
+					+ " " + e.InnerException.StackTrace.Split('\n')[0].Trim());
+				return true;
+			}
 			if (result is IEnumerator) StartRoutine(mb, (IEnumerator)result, null);
 			return true;
 		}

@@ -214,6 +214,7 @@ namespace UnityEngine
 			get { return parentT; }
 			set
 			{
+				if (value == parentT) return;
 				Vector3 p = position; Quaternion r = rotation;
 				var before = Engine.ActiveStates(go);
 				if (parentT != null) parentT.children.Remove(this);
