@@ -39,6 +39,7 @@ namespace UnityEngine
 		// Forgets every object, scene and setting, as a new start of the player would.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); components.Clear(); doomed.Clear(); invokes.Clear(); routines.Clear();
 			Scenes.Clear(); Sounds.Clear(); Resources.registry.Clear();
 			loading = inFrame = QuitRequested = PrefabMode = false; levelToLoad = null; pendingAsync = null;
