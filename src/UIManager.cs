@@ -353,7 +353,7 @@ coins = (50*carsBashed) +( 20 * obstacleSpawnerScript.barricadeObstaclesAvoided)
 			}
 				break;
 		case MissionsType.type.AvoidTraffic:
-			if (trafficCount >= missionManager.missions3Count * 10) {
+			if (obstacleSpawnerScript.trafficAvoided >= missionManager.missions3Count * 10) {
 				missionAchievedLabel.text = "You Have Sucessfully avoided " + (missionManager.missions3Count * 10) + " Vehicles";
 				missionManager.ChangeMission (3);
 				missionManager.missionAchieved = true;
