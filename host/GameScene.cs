@@ -158,15 +158,15 @@ public static partial class Scenes
 		UIManager manager = managerGo.AddComponent<UIManager>();
 		Transform settings = Make("Settings", ui).transform, pause = Make("Pause", ui).transform, credits = Make("Credits", ui).transform;
 		Transform gameOver = Make("GameOver", ui).transform, quit = Make("Quit", ui).transform, hud = Make("InGame", ui).transform;
-		Transform main = Make("MainMenu", ui).transform, menu = Make("Menu", ui).transform;
+		Transform main = Make("MainMenu", ui).transform, menu = Make("Menu", main).transform;
 		GameObject loading = Make("Loading", ui);
 		loading.SetActive(false);
 		UISprite Toggle(string n, Transform p, string s) { UISprite sp = Sprite(n, p, s); sp.gameObject.AddComponent<UIButton>(); return sp; }
-		GameObject missionsDrawer = Make("MissionsDrawer", main), menuDrawer = Make("MenuDrawer", menu);
+		GameObject missionsDrawer = Make("MissionsDrawer", menu), menuDrawer = Make("MenuDrawer", menu);
 		for (int m = 1; m <= 3; m++) Label("Mission" + m, missionsDrawer.transform, "", "mission" + m);
 		Sprite("SettingsButton", menuDrawer.transform, "settings");
 		Sprite("StoreButton", menuDrawer.transform, "store");
-		Sprite("PlayButton", main, "play");
+		Sprite("PlayButton", menu, "play");
 		Label("QuitText", quit, "Do you want to quit?");
 		GameObject creditsText = Label("CreditsText", credits, "Credits").gameObject;
 		creditsText.transform.localPosition = new Vector3(0, -2f, 0);
@@ -196,7 +196,7 @@ public static partial class Scenes
 			"normalSuryaHud", Sprite("FaceNormal", hud, "face_normal").gameObject, "mediumSuryaHud", Sprite("FaceMedium", hud, "face_medium").gameObject,
 			"lowSuryaHud", Sprite("FaceLow", hud, "face_low").gameObject,
 			"missionAchievedLabel", Label("MissionAchieved", completed.transform),
-			"shootButton", shoot.transform, "highScoreLabel", Label("HighScore", main, "0"), "boostButton", boost.transform,
+			"shootButton", shoot.transform, "highScoreLabel", Label("HighScore", menu, "0"), "boostButton", boost.transform,
 			"cinematicFadeSprite", fadeTween,
 			"tweenMenuDrawer", Tween<TweenPosition>(menuDrawer, 0.3f, "from", Vector3.zero, "to", new Vector3(0, -150, 0)),
 			"tweenMissionsDrawer", Tween<TweenPosition>(missionsDrawer, 0.3f, "from", Vector3.zero, "to", new Vector3(300, 0, 0)),
