@@ -14,6 +14,7 @@ public static class World
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
 		Engine.Reset();
 		Time.timeScale = 1f;
+		UnityEngine.Random.seed = 7;
 		SaveLoadData.savedGame = new Car();
 		SaveLoadData.savedGun = new Gun();
 		SaveLoadData.savedData = new UserData();
@@ -36,10 +37,10 @@ public static class World
 	}
 
 	// From a fresh start through the splash to the game scene's main menu.
-	public static void ToMainMenu()
+	public static string ToMainMenu()
 	{
 		Start();
-		Run("seconds 11", "press", "frames 2");
+		return Run("seconds 11", "press", "frames 2");
 	}
 
 	// From the main menu into a run, once the cutscene has faded into the HUD.
@@ -47,6 +48,24 @@ public static class World
 	{
 		ToMainMenu();
 		Run("send UIManager Play", "seconds 4");
+	}
+
+	// Calls a script's own method, private ones too, as a message or an event would.
+	public static object Call(object target, string method, params object[] args)
+	{
+		return target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+			| System.Reflection.BindingFlags.NonPublic).Invoke(target, args);
+	}
+
+	public static UIManager UI { get { return Find<UIManager>("UIManager"); } }
+	public static ObjectPool Pool { get { return Camera.main.GetComponent<ObjectPool>(); } }
+
+	// Puts a pooled object where a script of the game would, and lets a frame see it.
+	public static Transform Place(Transform t, Vector3 at)
+	{
+		t.gameObject.SetActive(true);
+		t.position = at;
+		return t;
 	}
 
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

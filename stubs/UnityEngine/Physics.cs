@@ -129,7 +129,7 @@ namespace UnityEngine
 			{
 				if (now.ContainsKey(key)) continue;
 				Collider a = key.Item1, b = key.Item2;
-				if (a && b && a.enabled && b.enabled && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
+				if (Touchable(a) && Touchable(b))
 				{
 					bool trigger = a.isTrigger || b.isTrigger;
 					Send(a, trigger ? "OnTriggerExit" : "OnCollisionExit", trigger ? (object)b : new Collision { collider = b, contacts = new ContactPoint[0] });
@@ -137,8 +137,11 @@ namespace UnityEngine
 				}
 			}
 			touching.Clear();
-			foreach (var key in now.Keys) touching[key] = true;
+			foreach (var key in now.Keys) if (Touchable(key.Item1) && Touchable(key.Item2)) touching[key] = true;
 		}
+
+		// A collider switched off in a message loses its contacts, so switched on again it enters anew.
+		static bool Touchable(Collider c) { return c && c.enabled && c.gameObject.activeInHierarchy; }
 
 		// To the collider's object, and to its rigidbody's when that is another one.
 		static void Send(Collider c, string msg, object arg)
