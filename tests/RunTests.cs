@@ -111,4 +111,139 @@ public class RunTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(World.Player.GetComponent<PowerUpsController>().isSheildOn);
 	}
+
+	static void EnemyBullets(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Transform bullet = World.Pool.GetBulletInstance("EBullet");
+			bullet.GetComponent<Bullet>().carSpeed = -20;
+			World.Place(bullet, World.Player.transform.position);
+			World.Run("frames 2");
+		}
+	}
+
+	[Fact]
+	public void EnemyBulletsAndBumpsCostHealthAndObstaclesWreckTheCarUnlessShielded()
+	{
+		World.FreshDataFolder();
+		World.ToRun();
+		EnemyBullets(6);
+		string hud = World.Run("frames 5", "show");
+		Assert.Contains("HealthBar: health_bar, fill 0.45", hud);
+		Assert.Contains("FaceMedium", hud);
+		Assert.Equal("car_damaged", World.Player.transform.GetChild(0).GetComponent<MeshFilter>().mesh.name);
+
+		float health = World.Player.Surya_Health;
+		World.Pool.GetEnemyCarInstance_bash();
+		World.Player.GetComponent<AICarSpawner>().GenerateBashCar(2, World.Player.transform.position);
+		Assert.Contains("sound: CAR_BANG_BOOT", World.Run("frames 3"));
+		Assert.True(World.Player.Surya_Health < health);
+		Assert.NotEmpty(World.Run("list Sparks(Clone)"));
+
+		World.Player.GetComponent<PowerUpsController>().OnSheildEquip();
+		World.Player.GetComponent<ObstacleSpawner>().PlaceBarricade(World.Player.transform.position, 2);
+		World.Run("seconds 1.5");
+		Assert.False(World.Player.isDead);
+		World.Run("seconds 10");
+		World.Player.GetComponent<ObstacleSpawner>().PlaceTraffic(World.Player.transform.position, 2);
+		World.Run("frames 3");
+		Assert.True(World.Player.isDead);
+		Assert.Contains("GameOverDistance", World.Run("seconds 1.5", "show"));
+	}
+
+	[Fact]
+	public void APowerUpAppearsAtEachRoadTriggerAndPickingItUpRefillsOrShields()
+	{
+		World.FreshDataFolder();
+		World.ToRun();
+		Assert.Single(World.Run("list powerUp").Split('\n'), l => l.Contains("powerup_"));
+		CarController car = World.Player;
+		PowerUpsController powers = car.GetComponent<PowerUpsController>();
+		car.CarPetrol = 0.2f;
+		World.Run("send UIManager OnShoot", "send UIManager OnBoost");
+		car.Surya_Health = 0.4f;
+		foreach (var type in new[] { PowerUpsController.powerUp_types.fuel, PowerUpsController.powerUp_types.ammo,
+			PowerUpsController.powerUp_types.recovery, PowerUpsController.powerUp_types.nos, PowerUpsController.powerUp_types.sheild })
+		{
+			powers.PlacePowerUp(car.transform.position, type);
+			Assert.Contains("sound: power_Pick_Up x1", World.Run("frames 3"));
+		}
+		Assert.True(car.CarPetrol > 0.99f);
+		Assert.Equal(10, car.Get_BulletCount);
+		Assert.Equal(1f, car.Surya_Health);
+		Assert.Equal(3, car.Get_BoostCount);
+		Assert.True(powers.isSheildOn);
+		Renderer shield = GameObject.FindGameObjectWithTag("Sheild").renderer;
+		World.Run("seconds 5.1");
+		bool blinked = false;
+		for (int i = 0; i < 30; i++) { World.Run("frames 1"); blinked |= !shield.enabled; }
+		Assert.True(blinked);
+		World.Run("seconds 5");
+		Assert.False(powers.isSheildOn);
+		Assert.Empty(World.Run("list Sheild"));
+	}
+
+	[Fact]
+	public void ObstaclesPassedAreClearedAndCountedIntoTheCoins()
+	{
+		World.FreshDataFolder();
+		World.ToRun();
+		ObstacleSpawner spawner = World.Player.GetComponent<ObstacleSpawner>();
+		Vector3 ahead = World.Player.transform.position + Vector3.forward * 10;
+		spawner.PlaceBarricade(ahead, 1);
+		spawner.PlacePotHole(ahead, 3);
+		spawner.PlaceTraffic(ahead - Vector3.forward * 25, 3);
+		World.Run("seconds 3");
+		Assert.Empty(World.Run("list ObstacleB", "list ObstacleP", "list Traffic").Trim());
+		Assert.Equal(1, spawner.barricadeObstaclesAvoided);
+		Assert.Equal(1, spawner.potholeObstaclesAvoided);
+		Assert.Equal(1, spawner.trafficAvoided);
+		Assert.Contains("Coins: \"50\"", World.Run("show"));
+	}
+
+	[Fact]
+	public void NoFuelEndsTheRunAndItsCoinsAddToTheSavedTotalWithTheHighScore()
+	{
+		World.FreshDataFolder();
+		SaveLoadData.SetCoins(100);
+		World.ToRun();
+		World.Player.GetComponent<ObstacleSpawner>().trafficAvoided = 2;
+		World.Run("seconds 4");
+		World.Player.CarPetrol = 0.0005f;
+		string over = World.Run("frames 2", "seconds 1.1", "show");
+		Assert.Contains("GameOverCoins: \"60\"", over);
+		Assert.Contains("GameOverCarsBashed: \"0\"", over);
+		int dist = int.Parse(World.Find<UILabel>("GameOverDistance").text);
+		Assert.True(dist > 0);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(160, SaveLoadData.GetCoins());
+		Assert.Equal(dist, SaveLoadData.GetHighScore());
+	}
+
+	[Fact]
+	public void PlayAgainResetsPoolsCarAndCountsAndMainMenuReloads()
+	{
+		World.FreshDataFolder();
+		World.ToRun();
+		World.Run("seconds 6", "send UIManager OnShoot");
+		World.UI.carsBashed = 3;
+		World.Player.GetComponent<ObstacleSpawner>().PlaceTraffic(World.Player.transform.position, 2);
+		World.Run("seconds 1.5");
+		World.Run("send UIManager PlayAgain");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(World.Run("list Traffic", "list Enemy", "list ObstacleB", "list ObstacleP", "list PBullet").Trim());
+		Assert.Equal(-161.4f, World.Player.transform.position.z, 0);
+		Assert.Equal(0, World.UI.carsBashed);
+		Assert.Equal(1f, World.Player.Surya_Health);
+		Assert.Equal(10, World.Player.Get_BulletCount);
+		Assert.False(World.Player.isDead);
+		Assert.DoesNotContain("GameOverDistance", World.Run("seconds 4", "show"));
+		World.Run("tilt 0.3", "seconds 1");
+		Assert.True(World.Player.transform.position.x > 2f);
+
+		World.Run("send UIManager MainMenu", "frames 2");
+		Assert.Contains("PlayButton", World.Run("show"));
+		Assert.Equal(1f, Time.timeScale);
+	}
 }
