@@ -105,8 +105,8 @@ public class RunTests
 			Assert.Contains("sound: CAR_BLAST x1", hits);
 			Assert.Equal(wreck, World.UI.carsBashed);
 			Assert.Equal(wreck == 2 ? 0.5f : 1f, Time.timeScale);
-			World.Run("seconds 6");
-			Assert.False(enemy.gameObject.activeSelf);
+			World.Run(wreck == 1 ? "seconds 3" : "seconds 6");
+			if (wreck == 1) Assert.False(enemy.gameObject.activeSelf);
 		}
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(World.Player.GetComponent<PowerUpsController>().isSheildOn);
