@@ -39,9 +39,10 @@ public static partial class Scenes
 		Add<CameraFollow>(cam, "distance", 12f);
 		cam.AddComponent<CameraShake>();
 		GameObject cleaner = Make("ObstaclesCleaner", cam.transform, "eCarCleaner", new Vector3(0, -4, -10));
-		Box(cleaner, new Vector3(30, 20, 2), true);
+		GameObject bullets = Make("BulletsCleaner", cam.transform, "Untagged", new Vector3(0, -4, 160));
+		foreach (GameObject c in new[] { cleaner, bullets }) { Box(c, new Vector3(30, 20, 2), true); c.layer = Physics.IgnoreRaycastLayer; }
 		cleaner.AddComponent<ObstaclesCleaner>();
-		Box(Make("BulletsCleaner", cam.transform, "Untagged", new Vector3(0, -4, 160)), new Vector3(30, 20, 2), true).gameObject.AddComponent<BulletsCleaner>();
+		bullets.AddComponent<BulletsCleaner>();
 		foreach (string p in new[] { "PlayerBulletPool", "EnemyBulletPool", "SparksPool", "TaxisPool", "BusesPool", "BarricadesPool", "PotHolesPool", "RoadSetsToLoop", "PowerUpsPool" }) Make(p);
 		Transform enemies = Make("EnemyCarsPool").transform;
 		Make("ShootCarsPool", enemies);

@@ -152,6 +152,8 @@ namespace UnityEngine
 			if (r && r.gameObject != c.gameObject) Engine.Send(r.gameObject, msg, arg, true);
 		}
 
+		public const int IgnoreRaycastLayer = 2;
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
@@ -159,6 +161,7 @@ namespace UnityEngine
 			float best = maxDistance;
 			foreach (Collider c in Live())
 			{
+				if (c.gameObject.layer == IgnoreRaycastLayer) continue;
 				Vector3 min, max;
 				c.Box(out min, out max);
 				bool inside = true;
