@@ -1,5 +1,5 @@
 // Stand-in for the NGUI widgets and tweens that the scripts use: widgets hold what is set on them,
-// toggles switch their group and run onChange, tweens advance on unscaled time and run onFinished.
+// toggles run onChange at their start and when they switch their group, tweens advance on unscaled time and run onFinished.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -52,6 +52,9 @@ public class UIToggle : MonoBehaviour
 	public int group;
 	public bool value;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	// As NGUI's toggle does, it runs onChange once at its start with the value it starts with.
+	void Start() { EventDelegate.Execute(onChange); }
 
 	void OnClick()
 	{

@@ -230,6 +230,8 @@ namespace UnityEngine
 		public Transform GetChild(int i) { return children[i]; }
 		public Transform Find(string n)
 		{
+			int slash = n.IndexOf('/');
+			if (slash >= 0) { Transform t = Find(n.Substring(0, slash)); return t == null ? null : t.Find(n.Substring(slash + 1)); }
 			foreach (Transform c in children) if (c.go.name == n) return c;
 			return null;
 		}
