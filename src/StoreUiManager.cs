@@ -499,7 +499,14 @@ public class StoreUiManager : MonoBehaviour
 		case GunManager.GunType.Shotgun :
 			SelectGun (1);
 			break;
+		case GunManager.GunType.AK47 :
+			SelectGun (2);
+			break;
+		case GunManager.GunType.MachineGun :
+			SelectGun (3);
+			break;
 		}
+		UpdateUI ();
 	}
 
     public void UpdateCoins(int remainingCoins, bool addCoins = false)
