@@ -439,6 +439,7 @@ coins = (50*carsBashed) +( 20 * obstacleSpawnerScript.barricadeObstaclesAvoided)
 	{
 		
 		isfromPauseScreen = true;
+		AdMobAndroid.hideBanner (true);
 		Time.timeScale = 0f;
 		pausePanel.gameObject.SetActive (true);
 		isPaused = true;
