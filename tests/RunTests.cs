@@ -112,6 +112,25 @@ public class RunTests
 		Assert.True(World.Player.GetComponent<PowerUpsController>().isSheildOn);
 	}
 
+	[Fact]
+	public void AShootingEnemyAheadFiresAtThePlayerAndACarLeftBehindIsCleared()
+	{
+		World.FreshDataFolder();
+		World.ToRun();
+		AICarSpawner spawner = World.Player.GetComponent<AICarSpawner>();
+		World.Pool.GetEnemyCarInstance_shoot();
+		spawner.GenerateShootCar(2, World.Player.transform.position + Vector3.forward * 35);
+		string shot = World.Run("seconds 1");
+		Assert.DoesNotContain("CAR_BANG_BOOT", shot);
+		Assert.Equal(0.9f, World.Player.Surya_Health, 3);
+
+		AIController behind = World.Pool.GetEnemyCarInstance_bash().GetComponent<AIController>();
+		spawner.GenerateBashCar(1, World.Player.transform.position - Vector3.forward * 10);
+		World.Run("seconds 2");
+		Assert.False(behind.gameObject.activeSelf);
+		Assert.False(behind.enemyDead);
+	}
+
 	static void EnemyBullets(int n)
 	{
 		for (int i = 0; i < n; i++)
