@@ -76,7 +76,7 @@ public static class Program
 			case "tap":
 				GameObject go = GameObject.Find(a[1]);
 				if (go == null) output.Add("no active object " + a[1]);
-				else Engine.Send(go, a[0] == "tap" ? "OnClick" : a[2], null, false);
+				else Engine.Send(go, a[0] == "tap" ? "OnClick" : a[2], null);
 				break;
 			case "show":
 				foreach (UIWidget w in Engine.Instances<UIWidget>().Where(w => w.gameObject.activeInHierarchy))

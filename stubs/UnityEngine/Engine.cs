@@ -238,7 +238,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Send(GameObject go, string name, object arg, bool activeOnly)
+		public static void Send(GameObject go, string name, object arg)
 		{
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) if (mb) Call(mb, name, arg);
 		}

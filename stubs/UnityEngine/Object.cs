@@ -102,8 +102,7 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public void SendMessage(string method) { Engine.Send(this, method, null, false); }
-		public void SendMessage(string method, object arg) { Engine.Send(this, method, arg, false); }
+		public void SendMessage(string method) { Engine.Send(this, method, null); }
 
 		public static GameObject Find(string path)
 		{
@@ -193,7 +192,6 @@ namespace UnityEngine
 		{
 			foreach (Engine.Routine r in routines.ToArray()) if (r.method == method) r.done = true;
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Coroutine

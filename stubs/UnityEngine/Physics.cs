@@ -147,9 +147,9 @@ namespace UnityEngine
 		static void Send(Collider c, string msg, object arg)
 		{
 			if (!c || !c.gameObject.activeInHierarchy) return;
-			Engine.Send(c.gameObject, msg, arg, true);
+			Engine.Send(c.gameObject, msg, arg);
 			Rigidbody r = c.attachedRigidbody;
-			if (r && r.gameObject != c.gameObject) Engine.Send(r.gameObject, msg, arg, true);
+			if (r && r.gameObject != c.gameObject) Engine.Send(r.gameObject, msg, arg);
 		}
 
 		public const int IgnoreRaycastLayer = 2;

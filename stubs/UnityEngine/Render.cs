@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
 		public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
-		public Vector2 GetTextureOffset(string property) { Vector2 v; return offsets.TryGetValue(property, out v) ? v : Vector2.zero; }
 	}
 
 	public class Renderer : Component
@@ -66,7 +65,6 @@ namespace UnityEngine
 		public float speed = 1f;
 		public readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 		public void SetBool(string n, bool v) { parameters[n] = v ? 1f : 0f; }
-		public bool GetBool(string n) { return GetFloat(n) != 0f; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
 		public void SetFloat(string n, float v, float dampTime, float deltaTime)
 		{
@@ -111,7 +109,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute;
+		public bool loop;
 		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; Log(clip, volume); }
