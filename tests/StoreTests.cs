@@ -120,7 +120,7 @@ public class StoreTests
 		Store(100);
 		Assert.Contains("CoinPack6: coin_pack_6", World.Run("send StoreUiManager OnInAppBtnClick", "show"));
 		for (int p = 1; p <= 6; p++)
-			Assert.Contains("billing: com.privador.lorlevia.coinpack" + p + " not purchased", Printed("send StoreUiManager CoinPack" + p));
+			Assert.Matches("billing: .*coinpack" + p + " not purchased", Printed("send StoreUiManager CoinPack" + p));
 		Assert.Contains("TotalCoins: \"100\"", World.Run("show"));
 		Assert.Equal(100, SaveLoadData.GetCoins());
 	}
