@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -97,8 +96,8 @@ public static class Program
 				break;
 			default: output.Add("unknown command: " + a[0]); break;
 		}
-		foreach (var g in Engine.Sounds.GroupBy(s => s.Key + "|" + s.Value.ToString("0.##")))
-			output.Add("sound: " + g.Key.Split('|')[0] + " x" + g.Count() + " vol " + g.Key.Split('|')[1]);
+		foreach (var g in Engine.Sounds.GroupBy(s => new { clip = s.Key, vol = s.Value.ToString("0.##") }))
+			output.Add("sound: " + g.Key.clip + " x" + g.Count() + " vol " + g.Key.vol);
 		Engine.Sounds.Clear();
 		return string.Join(Environment.NewLine, output);
 	}

@@ -1,7 +1,6 @@
 // Stand-in for the NGUI widgets and tweens that the scripts use: widgets hold what is set on them,
 // toggles run onChange at their start and when they switch their group, tweens advance on unscaled time and run onFinished.
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public class EventDelegate
