@@ -439,7 +439,6 @@ coins = (50*carsBashed) +( 20 * obstacleSpawnerScript.barricadeObstaclesAvoided)
 	{
 		
 		isfromPauseScreen = true;
-		AdMobAndroid.hideBanner (true);
 		Time.timeScale = 0f;
 		pausePanel.gameObject.SetActive (true);
 		isPaused = true;

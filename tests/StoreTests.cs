@@ -214,7 +214,7 @@ public class StoreTests
 		Assert.Contains("analytics: session started", menu);
 		Assert.Contains("ads: interstitial requested", menu);
 		Assert.Contains("ads: banner shown at 240, 430", Printed("send UIManager Play", "seconds 4"));
-		Assert.Contains("ads: banner hidden", Printed("send UIManager OnPause"));
+		Assert.DoesNotContain("ads:", Printed("send UIManager OnPause"));
 		Assert.Contains("ads: banner shown", Printed("send UIManager OnResume"));
 		PlaceCrash();
 		Assert.Contains("ads: banner hidden", Printed("seconds 3"));
