@@ -84,6 +84,8 @@ public static class Program
 					if (s != null) output.Add(s.name + ": " + s.spriteName + ", fill " + s.fillAmount.ToString("0.##") + ", alpha " + s.color.a.ToString("0.##"));
 					else output.Add(w.name + ": \"" + ((UILabel)w).text + "\"");
 				}
+				foreach (UISlider s in Engine.Instances<UISlider>().Where(s => s.gameObject.activeInHierarchy))
+					output.Add(s.name + ": value " + s.value.ToString("0.##"));
 				break;
 			case "list":
 				foreach (GameObject o in Engine.Objects().Where(o => o.activeInHierarchy && (o.tag == a[1] || o.name == a[1])))
@@ -91,7 +93,7 @@ public static class Program
 					Renderer r = o.GetComponentInChildren<Renderer>();
 					string tex = r != null && r.sharedMaterial != null && r.sharedMaterial.mainTexture != null ? r.sharedMaterial.mainTexture.name : "-";
 					var kids = o.transform.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name);
-					output.Add(o.name + " " + o.transform.position + " " + tex + " [" + string.Join(", ", kids) + "]");
+					output.Add(o.name + " " + o.transform.position + " rot " + o.transform.eulerAngles + " " + tex + " [" + string.Join(", ", kids) + "]");
 				}
 				break;
 			default: output.Add("unknown command: " + a[0]); break;

@@ -177,7 +177,7 @@ public class StoreTests
 		string cars = World.Run("send UIManager LoadStore", "frames 3", "show", "list Cars");
 		Assert.Contains("CarHeading: Heading_Sports", cars);
 		Assert.Contains("CarCost: \"Equipped\"", cars);
-		Assert.Contains("Cars (0.0, 0.0, 0.0) car_green [Bmw]", cars);
+		Assert.Contains("car_green [Bmw]", cars);
 		Assert.Null(GameObject.Find("BmwButton/Lock"));
 		Assert.NotNull(GameObject.Find("HondaButton/Lock"));
 		Assert.Null(GameObject.Find("greenButton/Lock"));

@@ -87,7 +87,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9995f ? 0f : a; }
+		static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9995f || a == 0f ? 0f : a; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
