@@ -78,13 +78,13 @@ public static class Program
 				else Engine.Send(go, a[0] == "tap" ? "OnClick" : a[2], null);
 				break;
 			case "show":
-				foreach (UIWidget w in Engine.Instances<UIWidget>().Where(w => w.gameObject.activeInHierarchy))
+				foreach (UIWidget w in Engine.All<UIWidget>())
 				{
 					UISprite s = w as UISprite;
 					if (s != null) output.Add(s.name + ": " + s.spriteName + ", fill " + s.fillAmount.ToString("0.##") + ", alpha " + s.color.a.ToString("0.##"));
 					else output.Add(w.name + ": \"" + ((UILabel)w).text + "\"");
 				}
-				foreach (UISlider s in Engine.Instances<UISlider>().Where(s => s.gameObject.activeInHierarchy))
+				foreach (UISlider s in Engine.All<UISlider>())
 					output.Add(s.name + ": value " + s.value.ToString("0.##"));
 				break;
 			case "list":

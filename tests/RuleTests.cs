@@ -72,7 +72,7 @@ public class RuleTests
 			new { from = 0.35f, mesh = "car_wrecked" } })
 		{
 			car.Surya_Health = step.from;
-			Transform bullet = World.Place(World.Pool.GetBulletInstance("EBullet"), car.transform.position);
+			World.Place(World.Pool.GetBulletInstance("EBullet"), car.transform.position);
 			World.Run("frames 2");
 			Assert.Equal(step.mesh, body.mesh.name);
 		}

@@ -26,9 +26,7 @@ public class SavedDataTests
 		SaveLoadData.SetGunsList(new List<int> { 1, 0, 1, 0 });
 
 		// The next start holds nothing in memory and reads the three files.
-		SaveLoadData.savedGame = new Car();
-		SaveLoadData.savedGun = new Gun();
-		SaveLoadData.savedData = new UserData();
+		World.Forget();
 		foreach (string f in new[] { "savedGame.gd", "savedGun.gd", "savedData.gd" }) Assert.True(File.Exists(Path.Combine(dir, f)));
 		Assert.Equal(CarManager.CarType.Honda, SaveLoadData.GetCarType());
 		Assert.Equal(CarManager.CarColors.Blue, SaveLoadData.GetCarColor());

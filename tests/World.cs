@@ -12,23 +12,25 @@ public static class World
 		string dir = Path.Combine(Path.GetTempPath(), "car-runner-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
-		Engine.Reset();
-		Time.timeScale = 1f;
+		Forget();
 		UnityEngine.Random.seed = 7;
-		SaveLoadData.savedGame = new Car();
-		SaveLoadData.savedGun = new Gun();
-		SaveLoadData.savedData = new UserData();
 		return dir;
 	}
 
 	// Starts the program on the data folder as it is, as a new start of the app would.
 	public static void Start()
 	{
+		Forget();
+		Program.Start();
+	}
+
+	// A new start holds nothing in memory: no objects, and saved data only as the files give it.
+	public static void Forget()
+	{
 		Engine.Reset();
 		SaveLoadData.savedGame = new Car();
 		SaveLoadData.savedGun = new Gun();
 		SaveLoadData.savedData = new UserData();
-		Program.Start();
 	}
 
 	public static string Run(params string[] lines)

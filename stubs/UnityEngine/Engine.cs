@@ -343,10 +343,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in All<MonoBehaviour>()) mb.routines.RemoveAll(r => r.done);
 			Phase("LateUpdate");
 			inFrame = false;
-			foreach (Object o in doomed.ToArray()) Kill(o);
-			doomed.Clear();
-			objects.RemoveAll(o => !o);
-			components.RemoveAll(c => !c);
+			Sweep();
 			if (levelToLoad != null) { string l = levelToLoad; levelToLoad = null; LoadScene(l); }
 		}
 
@@ -380,8 +377,7 @@ namespace UnityEngine
 		static void LoadScene(string name)
 		{
 			foreach (GameObject go in Objects().Where(o => o.transform.parent == null && !o.kept)) Kill(go);
-			objects.RemoveAll(o => !o);
-			components.RemoveAll(c => !c);
+			Sweep();
 			invokes.RemoveAll(i => !i.mb);
 			routines.RemoveAll(r => !r.mb);
 			int first = objects.Count;
@@ -392,9 +388,16 @@ namespace UnityEngine
 			foreach (GameObject go in objects.Skip(first).ToArray())
 				if (go && go.activeInHierarchy)
 					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) if (mb && !mb.awoken) Wake(mb);
+			Sweep();
+		}
+
+		// Destroys what was doomed during a frame or a load, and forgets every destroyed thing.
+		static void Sweep()
+		{
 			foreach (Object o in doomed.ToArray()) Kill(o);
 			doomed.Clear();
 			objects.RemoveAll(o => !o);
+			components.RemoveAll(c => !c);
 		}
 	}
 
@@ -491,7 +494,6 @@ namespace UnityEngine
 	{
 		public TouchPhase phase;
 		public Vector2 deltaPosition;
-		public int fingerId;
 	}
 
 	// What the host sets each frame for the scripts to read.

@@ -235,7 +235,7 @@ namespace UnityEngine
 		public Transform FindChild(string n) { return Find(n); }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-		Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 
 		public Vector3 position
 		{

@@ -56,13 +56,11 @@ namespace UnityEngine
 			for (int i = 0; i < 8; i++)
 			{
 				Vector3 c = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-				Vector3 w = transform.position + transform.rotation * Vector3.Scale(Scale(transform), c);
+				Vector3 w = transform.position + transform.rotation * Vector3.Scale(transform.lossyScale, c);
 				for (int k = 0; k < 3; k++) { min[k] = Math.Min(min[k], w[k]); max[k] = Math.Max(max[k], w[k]); }
 			}
 			return true;
 		}
-
-		static Vector3 Scale(Transform t) { return t.parent == null ? t.localScale : Vector3.Scale(Scale(t.parent), t.localScale); }
 	}
 
 	public struct ContactPoint

@@ -101,7 +101,7 @@ namespace UnityEngine
 			float before = t;
 			t += dt;
 			foreach (AnimationEvent e in clip.events)
-				if (e.time > before - 1e-6f && e.time <= t && !(before > 0 && e.time <= before)) gameObject.SendMessage(e.functionName);
+				if ((e.time > before || before == 0f) && e.time <= t) gameObject.SendMessage(e.functionName);
 			if (t >= clip.length) isPlaying = false;
 		}
 	}
