@@ -619,8 +619,8 @@ public class AIController : MonoBehaviour {
 	
 	private void AvoidLaneOnHit(AIController.AICarLane trafficLaneNo) {
 		
-		// The car moves only when ran is 0, which is half the time. Lane1 moves to Lane3 only if
-		// traffic is in Lane2. Lane2 goes to Lane1 if traffic is in Lane3 and otherwise to Lane3.
+		// The car moves only when ran is 0, which is half the time. Lane1 goes to Lane3 if traffic
+		// is in Lane2 and otherwise to Lane2; Lane2 goes to Lane1 if traffic is in Lane3, else Lane3.
 		// Lane3 goes to Lane1 if traffic is in Lane2 and otherwise to Lane2.
 		int ran = Random.Range(0, 2); 
 		
@@ -628,7 +628,7 @@ public class AIController : MonoBehaviour {
 			
 		case AICarLane.Lane1 : 
 			
-			if(((int) currLane + 1) == (int) trafficLaneNo && ran == 0) {
+			if(ran == 0) {
 				if(((int) currLane + 1) == (int) trafficLaneNo) {
 					currLane = (AIController.AICarLane)((int) currLane + 2); 
 				}

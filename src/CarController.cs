@@ -148,7 +148,7 @@ public class CarController : MonoBehaviour
 		set 
 		{
 			if(value < 0)
-				return;
+				value = 0;
 			
 			health = value;
 			
@@ -409,7 +409,7 @@ public class CarController : MonoBehaviour
 	
 	void UpdateUserInput()
 	{
-		if(Speed > 5.0f && controlsOn && Input.acceleration.x > 0.2f || Input.acceleration.x < 0.2f)
+		if(Speed > 5.0f && controlsOn && (Input.acceleration.x > 0.2f || Input.acceleration.x < 0.2f))
 		{
 			steer	=	Input.acceleration.x*acclerometerSenstivity;
 		}
@@ -517,7 +517,7 @@ public class CarController : MonoBehaviour
 	{
 		if(other.collider.tag.Equals("Enemy"))
 		{
-			if(npcCarScript==null)
+			if(npcCarScript==null || npcCarScript.transform != other.transform)
 			{
 				npcCarScript = other.transform.GetComponent<AIController>();
 				npcCarScript.slowSpeed = Random.Range(0.9f,1.2f);
@@ -546,10 +546,10 @@ public class CarController : MonoBehaviour
 			npcCarScript.UpdateDamage();
 
 			carHit = true;
-		}
 
-		TransfromCar();
-		sparkControl.GenerateSparks(other.contacts[0].point);
+			TransfromCar();
+			sparkControl.GenerateSparks(other.contacts[0].point);
+		}
 	}
 	
 	
@@ -558,7 +558,7 @@ public class CarController : MonoBehaviour
 		if(!powerUpsScript.isSheildOn && other.transform.tag.Equals("Enemy"))
 		{
 			
-			if(npcCarScript==null){
+			if(npcCarScript==null || npcCarScript.transform != other.transform){
 				npcCarScript = other.transform.GetComponent<AIController>();
 			}
 			
@@ -577,7 +577,7 @@ public class CarController : MonoBehaviour
 		else
 		if(other.transform.tag.Equals("Enemy"))
 		{
-			if(npcCarScript==null){
+			if(npcCarScript==null || npcCarScript.transform != other.transform){
 				npcCarScript = other.transform.GetComponent<AIController>();
 			}
 

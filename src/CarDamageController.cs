@@ -45,7 +45,7 @@ public class CarDamageController : MonoBehaviour {
 			break;
 		case damage_types.partialDamage:
 			if(car_smoke_Fx1 != null){
-				car_smoke_Fx2.GetComponent<ParticleEmitter>().emit = true;
+				car_smoke_Fx1.GetComponent<ParticleEmitter>().emit = true;
 			}
 			carFilter.mesh = type_damage[1];
 			carRenderer.material.mainTexture = type_damage_tex[1];

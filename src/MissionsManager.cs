@@ -207,13 +207,13 @@ public class MissionsManager : MonoBehaviour {
 			case MissionsType.type.AvoidPotHoles:
 				mission2Label.text = "Avoid "+(missions2Count*10)+" PotHoles in one run";
 				if(shouldCount)
-				count2 ++;
+				count2 += 4;
 				break;
 
 			case MissionsType.type.AvoidTraffic:
 				mission3Label.text = "Avoid "+(missions3Count*10)+" Traffic Vehicles in one run";
 				if(shouldCount)
-				count3 ++;
+				count3 += 4;
 				break;
 
 			case MissionsType.type.AvoidBarricades:

@@ -249,7 +249,7 @@ public class Runner : MonoBehaviour {
 				rnd = 8;
 			else if(!chkRepair && (int)carDamageScript.curDamageState >= (int)DamageState.state.medium)
 				rnd = 7;
-			else if(!chkNOS && boostScript.BoostCount == 3)
+			else if(!chkNOS && boostScript.BoostCount == 0)
 				rnd = 5;
 			
 			

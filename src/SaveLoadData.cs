@@ -1,4 +1,5 @@
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -15,17 +16,14 @@ public static class SaveLoadData
 		{
 				SetEnvironmentVariables();
 				BinaryFormatter bF = new BinaryFormatter();
-				FileStream fS = File.Create (Application.persistentDataPath + "/savedGame.gd");
-				FileStream gS = File.Create(Application.persistentDataPath + "/savedGun.gd");
-				FileStream dS = File.Create(Application.persistentDataPath + "/savedData.gd");
-
-				bF.Serialize (fS, savedGame);
-				bF.Serialize (gS, savedGun);
-				bF.Serialize (dS, savedData);
-
-				fS.Close ();
-				gS.Close();
-				dS.Close();
+				using (FileStream fS = File.Create (Application.persistentDataPath + "/savedGame.gd"))
+				using (FileStream gS = File.Create(Application.persistentDataPath + "/savedGun.gd"))
+				using (FileStream dS = File.Create(Application.persistentDataPath + "/savedData.gd"))
+				{
+						bF.Serialize (fS, savedGame);
+						bF.Serialize (gS, savedGun);
+						bF.Serialize (dS, savedData);
+				}
 
 		}
 
@@ -37,17 +35,21 @@ public static class SaveLoadData
 						File.Exists(Application.persistentDataPath + "/savedData.gd"))
 				{
 						BinaryFormatter bF = new BinaryFormatter ();
-						FileStream fS = File.Open (Application.persistentDataPath + "/savedGame.gd", FileMode.Open);
-						FileStream gS = File.Open (Application.persistentDataPath + "/savedGun.gd", FileMode.Open);
-						FileStream dS = File.Open(Application.persistentDataPath + "/savedData.gd", FileMode.Open);
-
-						savedGame = (Car)bF.Deserialize (fS);
-						savedGun = (Gun)bF.Deserialize (gS);
-						savedData = (UserData)bF.Deserialize(dS);
-
-						fS.Close ();
-						gS.Close ();
-						dS.Close();
+						using (FileStream fS = File.Open (Application.persistentDataPath + "/savedGame.gd", FileMode.Open))
+						using (FileStream gS = File.Open (Application.persistentDataPath + "/savedGun.gd", FileMode.Open))
+						using (FileStream dS = File.Open(Application.persistentDataPath + "/savedData.gd", FileMode.Open))
+						{
+								try
+								{
+										savedGame = (Car)bF.Deserialize (fS);
+										savedGun = (Gun)bF.Deserialize (gS);
+										savedData = (UserData)bF.Deserialize(dS);
+								}
+								catch (SerializationException)
+								{
+										return false;
+								}
+						}
 
 						return true;
 				}

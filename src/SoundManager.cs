@@ -6,7 +6,7 @@ public class SoundManager : MonoBehaviour {
 	int CurrentTrackNumber = 0;
 		List<AudioClip> TrackList;
 	public static SoundManager _instance = null;
-	public static float audioVolume;
+	public static float audioVolume = 1f;
 	public static float volumeRatio = 1.0f;
 	public bool isMute = false;
 	
@@ -29,7 +29,8 @@ public class SoundManager : MonoBehaviour {
 	{
 		if (_instance == null) {
 						
-						_instance = new SoundManager ();
+						_instance = new GameObject ("SoundManager").AddComponent<SoundManager> ();
+						_instance.gameObject.AddComponent<AudioSource> ();
 						return _instance;
 				}
 		return _instance;
@@ -69,8 +70,6 @@ public class SoundManager : MonoBehaviour {
 	{
 		if (isMute) {
 						audioVolume = 0f;
-				} else {
-						audioVolume = 1f;
 				}
 		
 		return audioVolume;

@@ -505,6 +505,9 @@ public class StoreUiManager : MonoBehaviour
 		case GunManager.GunType.MachineGun :
 			SelectGun (3);
 			break;
+		case GunManager.GunType.Bazooka :
+			SelectGun (4);
+			break;
 		}
 		UpdateUI ();
 	}
@@ -724,7 +727,7 @@ public class StoreUiManager : MonoBehaviour
             SaveLoadData.SetGun(currentGun.currType);
         }
 
-        SaveLoadData.SetCarDetails(equippedCar.currType, currentCar.currColor);
+        SaveLoadData.SetCarDetails(equippedCar.currType, equippedCar.currColor);
     }
 
 
@@ -776,7 +779,7 @@ public class StoreUiManager : MonoBehaviour
         SelectColor();
         UpdateCarSelectionPanel();
         UpdateUI();
-        UpdateCarColorSelectionPanel(hummerColorsList, sportsSedan_col_costList);
+        UpdateCarColorSelectionPanel(hummerColorsList, hummer_col_costList);
         UpdateGunSelectionPanel();
     }
 
@@ -1127,16 +1130,16 @@ public class StoreUiManager : MonoBehaviour
                         purchaseVal = 0;
                         break;
                     case carColors.blue:
-                        purchaseVal = 4000;
-                        break;
-                    case carColors.purple:
                         purchaseVal = 8000;
                         break;
-                    case carColors.green:
+                    case carColors.purple:
                         purchaseVal = 15000;
                         break;
-                    case carColors.yellow:
+                    case carColors.green:
                         purchaseVal = 25000;
+                        break;
+                    case carColors.yellow:
+                        purchaseVal = 40000;
                         break;
                 }
                 break;
@@ -1174,6 +1177,7 @@ public class StoreUiManager : MonoBehaviour
 
     public void HideInsufficientCoinsPopUp()
     {
+        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
         insufficientCoinsPanel.SetActive(false);
     }
@@ -1218,12 +1222,14 @@ public class StoreUiManager : MonoBehaviour
         totalcoins -= purchaseVal;
         UpdateCoins(totalcoins);
         confirmationPanel.SetActive(false);
+        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
     }
 
     public void ConfirmNo()
     {
         confirmationPanel.SetActive(false);
+        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
     }
 
@@ -1461,16 +1467,16 @@ public class StoreUiManager : MonoBehaviour
                         purchaseVal = 0;
                         break;
                     case carColors.blue:
-                        purchaseVal = 4000;
-                        break;
-                    case carColors.purple:
                         purchaseVal = 8000;
                         break;
-                    case carColors.green:
+                    case carColors.purple:
                         purchaseVal = 15000;
                         break;
-                    case carColors.yellow:
+                    case carColors.green:
                         purchaseVal = 25000;
+                        break;
+                    case carColors.yellow:
+                        purchaseVal = 40000;
                         break;
                 }
                 UpdateCarColorSelectionPanel(hummerColorsList, hummer_col_costList);

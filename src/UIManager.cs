@@ -264,13 +264,15 @@ coins = (50*carsBashed) +( 20 * obstacleSpawnerScript.barricadeObstaclesAvoided)
 		UpdateShootSprite ();
 		
 
-	if (Input.GetKey (KeyCode.Escape)) {
-						BackKeyHandler ();
-				}
-
 
 
 		
+	}
+	void Update()
+	{
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+						BackKeyHandler ();
+				}
 	}
 	void HideMissionAchievedHud()
 	{

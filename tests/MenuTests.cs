@@ -76,6 +76,20 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ABackKeyHeldDownClosesOneScreenOnly()
+	{
+		World.FreshDataFolder();
+		World.ToMainMenu();
+		World.Run("send UIManager SettingsOn", "send UIManager Credits");
+		Input.Held.Add(KeyCode.Escape);
+		Input.Down.Add(KeyCode.Escape);
+		string held = World.Run("frames 30", "show");
+		Input.Held.Clear();
+		Assert.Contains("SFX:", held);
+		Assert.DoesNotContain("QuitText", held);
+	}
+
+	[Fact]
 	public void ARunPausesByButtonBackKeyOrBackgroundAndResumes()
 	{
 		World.FreshDataFolder();
@@ -90,7 +104,7 @@ public class MenuTests
 
 		Assert.Contains("PauseMusic", World.Run("background", "show"));
 		Assert.Equal(0f, Time.timeScale);
-		World.Run("send UIManager OnResume");
+		Assert.DoesNotContain("PauseMusic", World.Run("key Escape", "show"));
 		Assert.Equal(1f, Time.timeScale);
 	}
 }

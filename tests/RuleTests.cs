@@ -39,10 +39,9 @@ public class RuleTests
 	public void APowerUpIsChosenByNeedUnlessRecentlyGiven()
 	{
 		World.FreshDataFolder();
-		World.ToRun();
+		World.ToMainMenu();
 		CarController car = World.Player;
 		Runner runner = car.GetComponent<Runner>();
-		Assert.Contains("nos (", World.Run("list powerUp"));
 		string Next()
 		{
 			Transform p = World.Pool.GetPowerUp();
@@ -59,6 +58,8 @@ public class RuleTests
 		car.GetComponent<ShootController>().BulletCount = 10;
 		car.GetComponent<CarDamageController>().curDamageState = CarDamageController.damage_types.partialDamage;
 		Assert.Equal("recovery", Next());
+		car.GetComponent<CarBoostController>().BoostCount = 0;
+		Assert.Equal("nos", Next());
 	}
 
 	[Fact]
@@ -123,6 +124,13 @@ public class RuleTests
 				Assert.InRange((int)enemy.currLane, 1, 3);
 			}
 		}
+
+		enemy.laneToAvoid = AIController.AICarLane.Lane1;
+		enemy.currLane = AIController.AICarLane.Lane1;
+		enemy.currState = AIController.AICarState.MovingForward;
+		enemy.transform.position = car.transform.position + new Vector3(-4.5f, 0, 25);
+		World.Run("frames 20");
+		Assert.NotEqual(AIController.AICarLane.Lane1, enemy.currLane);
 	}
 
 	[Fact]
@@ -142,6 +150,17 @@ public class RuleTests
 		Assert.Contains("Mission1: \"Travel 2000m in one run\"", World.Run("show"));
 		missions.ChangeMission(2);
 		Assert.Contains("Mission2: \"Collect 10 Ammo PowerUps in one run\"", World.Run("show"));
+		missions.ChangeMission(2);
+		Assert.Equal(MissionsType.type.AvoidPotHoles, missions.mission2Type);
+		missions.ChangeMission(2);
+		for (int i = 0; i < 3; i++) missions.ChangeMission(3);
+		Assert.Equal(MissionsType.type.DistanceCovered, missions.mission1Type);
+		Assert.Equal(MissionsType.type.CarBashed, missions.mission2Type);
+		Assert.Equal(MissionsType.type.FuelPowerUp, missions.mission3Type);
+		string shown = World.Run("show");
+		Assert.Contains("Mission1: \"Travel 2000m in one run\"", shown);
+		Assert.Contains("Mission2: \"Bash 20 Enemy Cars in one run\"", shown);
+		Assert.Contains("Mission3: \"Collect 20 Fuel PowerUps in one run\"", shown);
 	}
 
 	[Fact]

@@ -26,10 +26,12 @@ public class StartTests
 		World.FreshDataFolder();
 		SaveLoadData.SetCarDetails(CarManager.CarType.Honda, CarManager.CarColors.Blue);
 		World.ToMainMenu();
-		string cut = World.Run("send UIManager Play", "list CutScene");
+		string cut = World.Run("tilt -0.5", "send UIManager Play", "list CutScene");
 		Assert.Contains("sound: BGM x1", cut);
 		Assert.Contains("[CutSceneHonda, Director, IntroCamera, CutSceneSurya]", cut);
 		Assert.DoesNotContain("Distance:", World.Run("seconds 2", "show"));
+		Assert.Equal(0f, World.Player.transform.position.x);
+		World.Run("tilt 0");
 
 		string hud = World.Run("seconds 2", "show", "list Player");
 		Assert.Contains("Distance:", hud);

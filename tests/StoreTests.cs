@@ -131,7 +131,8 @@ public class StoreTests
 		Store(100000);
 		World.Run("send StoreUiManager Car4", "send StoreUiManager PurchaseSelectedCar", "send StoreUiManager ConfirmYes",
 			"send StoreUiManager GreenLock", "send StoreUiManager ConfirmYes", "send StoreUiManager ColorGreen",
-			"tap GunsTab", "send StoreUiManager AkGunLock", "send StoreUiManager ConfirmYes", "send StoreUiManager Gun3");
+			"tap GunsTab", "send StoreUiManager AkGunLock", "send StoreUiManager ConfirmYes", "send StoreUiManager Gun3",
+			"tap CarsTab", "send StoreUiManager Car2", "send StoreUiManager ColorBlue");
 		Assert.Contains("TotalCoins: \"5000\"", World.Run("show"));
 		string game = Printed("send StoreUiManager LoadGame", "frames 3");
 		Assert.Contains("ads: banner hidden", game);
@@ -189,6 +190,10 @@ public class StoreTests
 		Assert.Contains("[AK47]", guns);
 		Assert.Null(GameObject.Find("AK47Button/Lock"));
 		Assert.NotNull(GameObject.Find("ShotgunButton/Lock"));
+
+		World.Run("send StoreUiManager LoadGame", "frames 3");
+		SaveLoadData.SetGun(GunManager.GunType.Bazooka);
+		Assert.Contains("GunHeading: Heading_Bazooka", World.Run("send UIManager LoadStore", "frames 3", "tap GunsTab", "show"));
 	}
 
 	[Fact]
