@@ -925,6 +925,7 @@ public class StoreUiManager : MonoBehaviour
 
     void ShowCarsNGuns()
     {
+        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         if (isCarsPanelActive)
         {
             foreach (GameObject go in carSelectionPanels)
@@ -1177,7 +1178,6 @@ public class StoreUiManager : MonoBehaviour
 
     public void HideInsufficientCoinsPopUp()
     {
-        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
         insufficientCoinsPanel.SetActive(false);
     }
@@ -1222,14 +1222,12 @@ public class StoreUiManager : MonoBehaviour
         totalcoins -= purchaseVal;
         UpdateCoins(totalcoins);
         confirmationPanel.SetActive(false);
-        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
     }
 
     public void ConfirmNo()
     {
         confirmationPanel.SetActive(false);
-        currScreen = isCarsPanelActive ? CurrentScreen.CarSelection : CurrentScreen.GunSelection;
         ShowCarsNGuns();
     }
 
