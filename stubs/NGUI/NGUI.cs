@@ -86,26 +86,27 @@ public abstract class UITweener : MonoBehaviour
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 	public void Play(bool forward) { this.forward = forward; enabled = true; }
-	public void ResetToBeginning() { factor = forward ? 0f : 1f; Sample(factor); }
+	public void ResetToBeginning() { factor = forward ? 0f : 1f; OnUpdate(factor, false); }
 
 	void Update()
 	{
 		factor = Mathf.Clamp01(factor + (forward ? 1f : -1f) * (duration > 0 ? Time.unscaledDeltaTime / duration : 1f));
-		Sample(factor);
-		if (forward ? factor >= 1f : factor <= 0f)
+		bool finished = forward ? factor >= 1f : factor <= 0f;
+		OnUpdate(factor, finished);
+		if (finished)
 		{
 			enabled = false;
 			EventDelegate.Execute(onFinished);
 		}
 	}
 
-	protected abstract void Sample(float f);
+	protected abstract void OnUpdate(float factor, bool isFinished);
 }
 
 public class TweenColor : UITweener
 {
 	public Color from = Color.white, to = Color.white;
-	protected override void Sample(float f)
+	protected override void OnUpdate(float f, bool isFinished)
 	{
 		UIWidget w = GetComponent<UIWidget>();
 		if (w != null) w.color = Color.Lerp(from, to, f);
@@ -115,7 +116,7 @@ public class TweenColor : UITweener
 public class TweenPosition : UITweener
 {
 	public Vector3 from, to;
-	protected override void Sample(float f)
+	protected override void OnUpdate(float f, bool isFinished)
 	{
 		transform.localPosition = from + (to - from) * f;
 	}
