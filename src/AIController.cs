@@ -97,8 +97,8 @@ public class AIController : MonoBehaviour {
 
 		laneChangingSpeed = Random.Range(0.5f, 1.0f); 
 
-		// -1 is SleepTimeout.NeverSleep, which stops the device screen from dimming during play.
-		Screen.sleepTimeout = -1; 
+		// Stops the device screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep; 
 		
 		currState = AIController.AICarState.MovingForward; 
 		AIHealth = 1.0f; 

@@ -146,11 +146,11 @@ public class PowerUpsController : MonoBehaviour {
 	
 	private void RefillTheAmmo(){
 		uimanagerScript.ammoCount++;
-		shootScript.BulletCount = 10;
+		shootScript.BulletCount = ShootController.MAX_BULLET_COUNT;
 	}
 	
 	private void RefillTheNitro(){
-		boostScript.BoostCount = 3;
+		boostScript.BoostCount = CarBoostController.MAX_BOOST_COUNT;
 		uimanagerScript.OnBoostPowerUp();
 		uimanagerScript.nitrosCount++;
 	}

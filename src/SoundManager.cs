@@ -15,7 +15,7 @@ public class SoundManager : MonoBehaviour {
 	void Awake()
 	{
 
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (_instance == null) {
 			_instance = this;
 			DontDestroyOnLoad (gameObject);
