@@ -331,11 +331,9 @@ public class AIController : MonoBehaviour {
 		
 		enemyDead = true; 
 		
-		int updateNumber = 2;
-		
 		// carsBashed has already been raised in Update, so slow motion starts on every second
 		// bashed kill while the player is alive; a count of 4 triggers it and 3 does not.
-		if (uimanagerScript.carsBashed % updateNumber == 0 && !isDeadByTraffic && !isDeadByObstacle && !car.isDead) {
+		if (uimanagerScript.carsBashed % 2 == 0 && !isDeadByTraffic && !isDeadByObstacle && !car.isDead) {
 			
 			SlowMotion(); 
 			car.TurnOnSlowMotionCam(); 

@@ -378,7 +378,7 @@ public class CarController : MonoBehaviour
 		{
 		case CarSpeedLevel.VEasy:
 		{
-			speedFactor = (18f);
+			speedFactor = 18f;
 		}
 			break;
 		case CarSpeedLevel.Easy:
@@ -524,7 +524,7 @@ public class CarController : MonoBehaviour
 			}
 
 
-			if(other.contacts[0].normal.x < -0.0f)
+			if(other.contacts[0].normal.x < 0f)
 			{
 				PlayCarHit(true);
 				npcCarScript.PlayHitLeft();

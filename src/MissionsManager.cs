@@ -94,17 +94,17 @@ public class MissionsManager : MonoBehaviour {
 		if(u == 1)
 		{
 			missions1Count = missions1Count + 1;
-			SaveLoadData.SaveMission1Counter((missions1Count));
+			SaveLoadData.SaveMission1Counter(missions1Count);
 		}
 		else if(u == 2)
 		{
 			missions2Count = missions2Count + 1;
-			SaveLoadData.SaveMission2Counter((missions2Count));
+			SaveLoadData.SaveMission2Counter(missions2Count);
 		}
 		else if(u == 3)
 		{
 			missions3Count = missions3Count + 1;
-			SaveLoadData.SaveMission3Counter((missions3Count));
+			SaveLoadData.SaveMission3Counter(missions3Count);
 		}
 
 		switch(u)
@@ -228,19 +228,19 @@ public class MissionsManager : MonoBehaviour {
 	{
 		if(type == 1)
 		{
-			AssignMissionOnCount((count1));
+			AssignMissionOnCount(count1);
 			SetCurrentMission(mission1Type, 1, true);
 			SaveLoadData.SetMissionType(mission1Type, 1);
 		}
 		else if(type == 2)
 		{
-			AssignMissionOnCount((count2));
+			AssignMissionOnCount(count2);
 			SetCurrentMission(mission2Type, 2, true);
 			SaveLoadData.SetMissionType(mission2Type, 2);
 		}
 		else if(type == 3)
 		{
-			AssignMissionOnCount((count3));
+			AssignMissionOnCount(count3);
 			SetCurrentMission(mission3Type, 3, true);
 			SaveLoadData.SetMissionType(mission3Type, 3);
 		}

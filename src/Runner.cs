@@ -379,7 +379,7 @@ public class Runner : MonoBehaviour {
 						
 						
 						ai_bashCarsCount = 1;
-						ai_shootCarsCount = ( 3 );
+						ai_shootCarsCount = 3;
 					
 							break;
 						

@@ -671,7 +671,7 @@ coins = (50*carsBashed) +( 20 * obstacleSpawnerScript.barricadeObstaclesAvoided)
 	{
 
 		float density = AdMobAndroid.getScreenDensity ();
-		AdMobAndroid.createBanner(AdMobAndroidAd.Banner,(0),0);
+		AdMobAndroid.createBanner(AdMobAndroidAd.Banner,0,0);
 				
 		SoundHandler._instance.Play ("Sounds/SFX/buttonClick", false, 1f, false);
 		loadingPanel.SetActive (true);
