@@ -89,25 +89,25 @@ public class MissionsManager : MonoBehaviour {
 
 	private void AssignMissionOnCount(int countVal)
 	{
-		int u = countVal % 10;
+		int unitsDigit = countVal % 10;
 
-		if(u == 1)
+		if(unitsDigit == 1)
 		{
 			missions1Count = missions1Count + 1;
 			SaveLoadData.SaveMission1Counter(missions1Count);
 		}
-		else if(u == 2)
+		else if(unitsDigit == 2)
 		{
 			missions2Count = missions2Count + 1;
 			SaveLoadData.SaveMission2Counter(missions2Count);
 		}
-		else if(u == 3)
+		else if(unitsDigit == 3)
 		{
 			missions3Count = missions3Count + 1;
 			SaveLoadData.SaveMission3Counter(missions3Count);
 		}
 
-		switch(u)
+		switch(unitsDigit)
 		{
 			//dtc
 			case 0:
